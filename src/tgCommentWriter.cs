@@ -390,7 +390,7 @@ namespace welsano
             if (this.uwc.ListWedgeSetting.Count < 2)
             { return; }
 
-            if (this.uwc.WireMode == TGWriteMode.OVERWRITE)
+            if (this.uwc.WireMode == WriteMode.OVERWRITE)
             {
                 this.wirteModeExecuter = this.margeTableOverwrite;
             }
