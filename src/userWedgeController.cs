@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Data;
 using System.Xml.Linq;
@@ -30,14 +31,25 @@ namespace welsano
             set { wireMode = value; }
         }
 
-        private List<wedgeSetting> listWedgeSetting;
-        public List<wedgeSetting> ListWedgeSetting
+        private wedgeSettingList listWedgeSetting;
+        public wedgeSettingList ListWedgeSetting
         {
             get { return listWedgeSetting; }
         }
 
         private settingControler stc;
         private Dictionary<string, dataContainer> dicDatacontainer;
+
+        /// <summary>
+        /// グリッドで区切り文字を編集できるようにBindingListにする(Monoは素のListを読み取り専用で表示する)
+        /// </summary>
+        public class wedgeSettingList : BindingList<wedgeSetting>
+        {
+            public void ForEach(Action<wedgeSetting> action)
+            {
+                foreach (wedgeSetting w in this) { action(w); }
+            }
+        }
 
         /// <summary>
         /// コメント設定の1行。グリッドには宣言順に列が並ぶ。
@@ -81,7 +93,7 @@ namespace welsano
         {
             wireMode = WriteMode.OVERWRITE;
             //最終行は新規追加用の行
-            listWedgeSetting = new List<wedgeSetting>() { new wedgeSetting("新規追加", "--", "----", true) };
+            listWedgeSetting = new wedgeSettingList() { new wedgeSetting("新規追加", "--", "----", true) };
             stc.LoadUserWedgeSetting(this);
         }
 
