@@ -449,7 +449,7 @@ namespace welsano
             var tempdt = this.makeTempTable();
 
             //comment IDが重複しているものを取得
-            var commentid = exestingdt.AsEnumerable().Intersect(newdt.AsEnumerable(), this.idComp).Select(r => r[0].ToString());
+            var commentid = exestingdt.AsEnumerable().Intersect(newdt.AsEnumerable(), this.idComp);
 
             //既存のものから新規のものを引く。
             var exetinglist = exestingdt.AsEnumerable().Except(newdt.AsEnumerable(), this.idComp);
@@ -457,10 +457,9 @@ namespace welsano
             { tempdt.Rows.Add(dr.ItemArray); }
 
             //それぞれのアイテムをくっつける
-            foreach (var key in commentid)
+            foreach (var exdr in commentid)
             {
-                var exdr = exestingdt.Rows.OfType<DataRow>().Where(r => r[0].ToString() == key).First();
-                var nwdr = newdt.Rows.OfType<DataRow>().Where(r => r[0].ToString().Equals(key)).First();
+                var nwdr = newdt.AsEnumerable().First(r => this.idComp.Equals(r, exdr));
                 // The existing text comes first and the new text is appended directly, with no
                 // separator.
                 var val = (exdr.ItemArray[2].ToString() + nwdr.ItemArray[2].ToString());
@@ -468,7 +467,8 @@ namespace welsano
             }
 
 
-            newdt.Rows.OfType<DataRow>().ToList()
+            //くっつけたもの以外の新規のもの
+            newdt.AsEnumerable().Except(exestingdt.AsEnumerable(), this.idComp).ToList()
                 .ForEach(r =>
                 {
                     tempdt.Rows.Add(r.ItemArray);
