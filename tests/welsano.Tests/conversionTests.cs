@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Text;
 using System.Windows.Forms;
 using welsano;
@@ -19,6 +22,24 @@ namespace welsano.Tests
                 uwc.AddITem(file, " ", items[i], i);
             uwc.SaveSetting();
             return uwc;
+        }
+
+        /// <summary>Downloads, unpacks and writes the date range as Fmain's handlers do.</summary>
+        public static void Convert(supervisor hami, string start, string end)
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            bool done = false;
+            Action all = null;
+            all = () => { hami.doMelt(); hami.onDownCompletedAll -= all; hami.DoMakeComment(); done = true; };
+            hami.onDownCompletedAll += all;
+            Assert.NotNull(hami.getCheckFileList());
+            hami.DoDownLoard(start, end);
+            testFolder.PumpUntil(() => done);
+        }
+
+        private static string[] lines(string path)
+        {
+            return File.ReadAllLines(path, sjis);
         }
 
         [Fact]
@@ -69,6 +90,103 @@ namespace welsano.Tests
                 f.Close();
                 Assert.Empty(Directory.GetFiles(work, "*.lzh"));
                 Assert.Equal(6, Directory.GetFiles(work, "*.txt").Length);
+            }
+        }
+
+        [Fact]
+        public void CheckedKindsWriteTheirCommentsWithoutTrashWords()
+        {
+            using (var tf = new testFolder())
+            using (new memberServer(Path.Combine(tf.Dir, "sampledata")))
+            {
+                string target = tf.Sub("target");
+                tf.SetUser("tempdir", tf.Sub("work"), "outdir", target, "memid", memberServer.Id, "mempass", memberServer.Pass);
+                var hami = tf.Start();
+                SetComment(hami, TGCommentKind.YOSOUCOME, "KY", "馬名");
+                SetComment(hami, TGCommentKind.KOLCOME, "KY", "IDM");
+                SetComment(hami, TGCommentKind.JISOUCOME, "KY", "総合指数");
+                SetComment(hami, TGCommentKind.RACECOME, "BA", "レース名");
+                SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名");
+                hami.SettingCont.ListTrashWords.Add("ステークス");
+                foreach (var k in new[] { TGCommentKind.YOSOUCOME, TGCommentKind.KOLCOME, TGCommentKind.JISOUCOME, TGCommentKind.RACECOME })
+                    hami.commentWriteSwitch(k, true);
+                Convert(hami, "20240107", "20240107");
+
+                string my = Path.Combine(target, "MY_DATA");
+                var ky = hami.dicDatacontainer["KY"].TableAFile.Rows[0];
+                Assert.Equal("0624120101," + ky["馬名"] + " ", lines(Path.Combine(my, "YOS_COM", "2024", "YC062412.dat"))[0]);
+                Assert.Equal("202401070601020101," + ky["IDM"] + " ", lines(Path.Combine(my, "KOL1_COM", "2024", "K1062412.dat"))[0]);
+                Assert.Equal("202401070601020101," + ky["総合指数"] + " ", lines(Path.Combine(my, "KOL2_COM", "2024", "K2062412.dat"))[0]);
+                Assert.Equal(new[] { "06241201,3歳未勝利 ", "06241202,ニューイヤー " }, lines(Path.Combine(my, "RACE_COM", "2024", "RC06241.dat")));
+                Assert.False(Directory.Exists(Path.Combine(my, "KEK_COM")));
+            }
+        }
+
+        [Fact]
+        public void OverwriteReplacesTheSameIdAndAddAppendsToIt()
+        {
+            using (var tf = new testFolder())
+            using (new memberServer(Path.Combine(tf.Dir, "sampledata")))
+            {
+                string target = tf.Sub("target");
+                tf.SetUser("tempdir", tf.Sub("work"), "outdir", target, "memid", memberServer.Id, "mempass", memberServer.Pass);
+                var hami = tf.Start();
+                SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名");
+                SetComment(hami, TGCommentKind.KOLCOME, "KY", "IDM").WireMode = WriteMode.ADDWRITE;
+                hami.commentWriteSwitch(TGCommentKind.KEKKACOME, true);
+                hami.commentWriteSwitch(TGCommentKind.KOLCOME, true);
+                string kc = Path.Combine(tf.Sub("target/MY_DATA/KEK_COM/2024"), "KC062412.dat");
+                string k1 = Path.Combine(tf.Sub("target/MY_DATA/KOL1_COM/2024"), "K1062412.dat");
+                File.WriteAllText(kc, "0624129901,残す\r\n0624120101,古い\r\n", sjis);
+                File.WriteAllText(k1, "202401070601020101,古い \r\n", sjis);
+                Convert(hami, "20240107", "20240107");
+
+                var ky = hami.dicDatacontainer["KY"].TableAFile.Rows[0];
+                var kcLines = lines(kc);
+                Assert.Equal("0624129901,残す", kcLines[0]);
+                Assert.Equal(new[] { "0624120101," + ky["馬名"] + " " }, kcLines.Where(l => l.StartsWith("0624120101,")));
+                Assert.Equal(new[] { "202401070601020101,古い " + ky["IDM"] + " " }, lines(k1).Where(l => l.StartsWith("202401070601020101,")));
+                Assert.Equal(6, lines(k1).Length);
+            }
+        }
+
+        [Fact]
+        public void DownloadedArchiveIsUnpackedIntoTheWorkFolder()
+        {
+            using (var tf = new testFolder())
+            using (new memberServer(Path.Combine(tf.Dir, "sampledata")))
+            {
+                string work = tf.Sub("work");
+                tf.SetUser("tempdir", work, "memid", memberServer.Id, "mempass", memberServer.Pass);
+                var hami = tf.Start();
+                bool done = false;
+                hami.onDownCompletedAll += () => done = true;
+                hami.WBC.ListDownedFilenames = new List<string>();
+                hami.WBC.TgDate = "240106";
+                hami.WBC.downDataFile("Kyi");
+                testFolder.PumpUntil(() => done);
+                hami.doMelt();
+
+                Assert.Contains(work + "/KYI240106.lzh解凍終了", tf.Messages);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(tf.Dir, "sampledata", "KYI240106.txt")), File.ReadAllBytes(Path.Combine(work, "KYI240106.txt")));
+            }
+        }
+
+        [Theory]
+        [InlineData("1", new string[0])]
+        [InlineData("2", new[] { "a.txt" })]
+        [InlineData("3", new[] { "a.lzh" })]
+        [InlineData("4", new[] { "a.lzh", "a.txt" })]
+        public void ClosingAppliesTheWorkFolderAction(string action, string[] left)
+        {
+            using (var tf = new testFolder())
+            {
+                string work = tf.Sub("work");
+                tf.SetUser("tempdir", work, "tempaction", action);
+                File.WriteAllText(Path.Combine(work, "a.lzh"), "");
+                File.WriteAllText(Path.Combine(work, "a.txt"), "");
+                tf.Start().OnClosing();
+                Assert.Equal(left, Directory.GetFiles(work).Select(Path.GetFileName).OrderBy(n => n));
             }
         }
     }

@@ -1,0 +1,134 @@
+using System.IO;
+using System.Linq;
+using welsano;
+using Xunit;
+
+namespace welsano.Tests
+{
+    public class commentTests
+    {
+        private static userWedgeController wedge(supervisor hami, TGCommentKind kind)
+        {
+            return hami.ListUserWedgeController.First(u => u.TgCommentName == kind);
+        }
+
+        /// <summary>Reads every sample file as 表示テスト does.</summary>
+        private static void readSamples(supervisor hami)
+        {
+            foreach (var f in Directory.GetFiles("sampledata", "*.txt"))
+                hami.dicDatacontainer[Path.GetFileName(f).Substring(0, 2).ToUpper()].DoRead(f);
+        }
+
+        [Fact]
+        public void CommentRowsAreSavedInOrderWithTheModeAndUnsavedEditsAreDropped()
+        {
+            using (var tf = new testFolder())
+            {
+                var uwc = wedge(tf.Start(), TGCommentKind.KEKKACOME);
+                uwc.AddITem("KY", " ", "馬名", 0);      // 追加↓ on the placeholder
+                uwc.AddITem("KY", " ", "IDM", 1);       // 追加↓ on 馬名
+                uwc.AddITem("KY", " ", "情報指数", 1);  // 追加↑ on IDM
+                uwc.AddITem("BA", " ", "レース名", 3);  // 追加↓ on IDM
+                uwc.delItem(1);
+                uwc.ListWedgeSetting[0].Separator = "/";
+                uwc.WireMode = WriteMode.ADDWRITE;
+                uwc.SaveSetting();
+
+                var again = wedge(tf.Start(), TGCommentKind.KEKKACOME);
+                Assert.Equal(new[] { "KY,/,馬名", "KY, ,IDM", "BA, ,レース名" },
+                    again.ListWedgeSetting.Where(w => !w.IsTerminal).Select(w => w.FileName + "," + w.Separator + "," + w.ItemName));
+                Assert.Equal(WriteMode.ADDWRITE, again.WireMode);
+
+                again.AddITem("KY", " ", "脚質", 0);
+                again.WireMode = WriteMode.OVERWRITE;
+                again.LoardUserSetting();
+                Assert.Equal(4, again.ListWedgeSetting.Count);
+                Assert.Equal("馬名", again.ListWedgeSetting[0].ItemName);
+                Assert.Equal(WriteMode.ADDWRITE, again.WireMode);
+            }
+        }
+
+        [Fact]
+        public void TrashWordsAreStoredAtOnce()
+        {
+            using (var tf = new testFolder())
+            {
+                var stc = tf.Start().SettingCont;
+                stc.ListTrashWords.Add("未勝利");
+                stc.ListTrashWords.Add("新馬");
+                stc.SaveUserBaseSetting();
+                Assert.Equal(new[] { "未勝利", "新馬" }, tf.Start().SettingCont.ListTrashWords);
+                stc.ListTrashWords.RemoveAt(0);
+                stc.SaveUserBaseSetting();
+                Assert.Equal(new[] { "新馬" }, tf.Start().SettingCont.ListTrashWords);
+            }
+        }
+
+        [Fact]
+        public void PreviewGivesOneLinePerHorseAndOnePerRace()
+        {
+            using (var tf = new testFolder())
+            {
+                var hami = tf.Start();
+                readSamples(hami);
+                var kekka = conversionTests.SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名", "脚質");
+                var race = conversionTests.SetComment(hami, TGCommentKind.RACECOME, "BA", "レース名", "芝ダ障害コード");
+
+                var horses = kekka.DoRead().Rows.Cast<System.Data.DataRow>().Select(r => r[2].ToString()).ToList();
+                Assert.Equal(hami.dicDatacontainer["KY"].TableAFile.Rows.Count, horses.Count);
+                Assert.Matches("^[ァ-ヶー]+ (逃げ|先行|差し|追込|好位差し|自在) $", horses[0]);
+                Assert.Equal(new[] { "3歳未勝利 ダート ", "ニューイヤーステークス 芝 ", "障害4歳以上未勝利 障害 " },
+                    race.DoRead().Rows.Cast<System.Data.DataRow>().Select(r => r[2].ToString()));
+            }
+        }
+
+        [Fact]
+        public void TheListAlwaysEndsWithThePlaceholder()
+        {
+            using (var tf = new testFolder())
+            {
+                var uwc = wedge(tf.Start(), TGCommentKind.YOSOUCOME);
+                uwc.AddITem("KY", " ", "馬名", 0);
+                uwc.AddITem("KY", " ", "IDM", 2);  // 追加↓ with the placeholder's 項目名 cell current
+                uwc.delItem(2);
+                Assert.Equal(new[] { "馬名", "IDM", "----" }, uwc.ListWedgeSetting.Select(w => w.ItemName));
+                Assert.True(uwc.ListWedgeSetting.Last().IsTerminal);
+            }
+        }
+
+        [Fact]
+        public void EachHorseGetsTheValuesOfItsOwnRace()
+        {
+            using (var tf = new testFolder())
+            {
+                var hami = tf.Start();
+                hami.dicDatacontainer["KY"].DoRead("sampledata/KYI240107.txt", "20240107");
+                hami.dicDatacontainer["BA"].DoRead("sampledata/BAC240107.txt", "20240107");
+                var uwc = wedge(hami, TGCommentKind.KOLCOME);
+                uwc.AddITem("KY", " ", "kskey", 0);
+                uwc.AddITem("BA", " ", "レース名", 1);
+                var rows = uwc.DoRead().Rows.Cast<System.Data.DataRow>().ToList();
+
+                Assert.Equal("0624120101", rows[0][0]);
+                Assert.Equal("202401070601020101", rows[0][1]);
+                Assert.Equal("202401070601020101 3歳未勝利 ", rows[0][2]);
+                Assert.Equal("202401070601020201 ニューイヤーステークス ", rows[3][2]);
+                Assert.Equal("202401070801020102 障害4歳以上未勝利 ", rows.Last()[2]);
+            }
+        }
+
+        [Fact]
+        public void NothingIsMadeWithoutDataOrWithoutItems()
+        {
+            using (var tf = new testFolder())
+            {
+                var hami = tf.Start();
+                Assert.Equal(0, conversionTests.SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名").DoRead().Rows.Count);
+                Assert.Null(wedge(hami, TGCommentKind.OZZ).DoRead());
+                readSamples(hami);
+                Assert.Equal(0, wedge(hami, TGCommentKind.YOSOUCOME).DoRead().Rows.Count);
+                Assert.Equal(hami.dicDatacontainer["OZ"].TableAFile, wedge(hami, TGCommentKind.OZZ).DoRead());
+            }
+        }
+    }
+}
