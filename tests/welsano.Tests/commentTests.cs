@@ -71,8 +71,8 @@ namespace welsano.Tests
             {
                 var hami = tf.Start();
                 readSamples(hami);
-                var kekka = conversionTests.SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名", "脚質");
-                var race = conversionTests.SetComment(hami, TGCommentKind.RACECOME, "BA", "レース名", "芝ダ障害コード");
+                var kekka = testFolder.SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名", "脚質");
+                var race = testFolder.SetComment(hami, TGCommentKind.RACECOME, "BA", "レース名", "芝ダ障害コード");
 
                 var horses = kekka.DoRead().Rows.Cast<System.Data.DataRow>().Select(r => r[2].ToString()).ToList();
                 Assert.Equal(hami.dicDatacontainer["KY"].TableAFile.Rows.Count, horses.Count);
@@ -123,7 +123,7 @@ namespace welsano.Tests
             using (var tf = new testFolder())
             {
                 var hami = tf.Start();
-                Assert.Equal(0, conversionTests.SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名").DoRead().Rows.Count);
+                Assert.Equal(0, testFolder.SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名").DoRead().Rows.Count);
                 Assert.Null(wedge(hami, TGCommentKind.OZZ).DoRead());
                 readSamples(hami);
                 Assert.Equal(0, wedge(hami, TGCommentKind.YOSOUCOME).DoRead().Rows.Count);

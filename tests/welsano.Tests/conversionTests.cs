@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Text;
 using System.Windows.Forms;
 using welsano;
@@ -13,29 +11,6 @@ namespace welsano.Tests
     public class conversionTests
     {
         private static readonly Encoding sjis = Encoding.GetEncoding(932);
-
-        /// <summary>Adds the items one after another and saves them, as コメント設定 does.</summary>
-        public static userWedgeController SetComment(supervisor hami, TGCommentKind kind, string file, params string[] items)
-        {
-            var uwc = hami.ListUserWedgeController.First(u => u.TgCommentName == kind);
-            for (int i = 0; i < items.Length; i++)
-                uwc.AddITem(file, " ", items[i], i);
-            uwc.SaveSetting();
-            return uwc;
-        }
-
-        /// <summary>Downloads, unpacks and writes the date range as Fmain's handlers do.</summary>
-        public static void Convert(supervisor hami, string start, string end)
-        {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            bool done = false;
-            Action all = null;
-            all = () => { hami.doMelt(); hami.onDownCompletedAll -= all; hami.DoMakeComment(); done = true; };
-            hami.onDownCompletedAll += all;
-            Assert.NotNull(hami.getCheckFileList());
-            hami.DoDownLoard(start, end);
-            testFolder.PumpUntil(() => done);
-        }
 
         private static string[] lines(string path)
         {
@@ -52,10 +27,10 @@ namespace welsano.Tests
                 tf.SetUser("tempdir", work, "outdir", target, "csvoutdir", csv, "tempaction", "2",
                     "memid", memberServer.Id, "mempass", memberServer.Pass);
                 var setup = tf.Start();
-                SetComment(setup, TGCommentKind.KEKKACOME, "KY", "馬名", "IDM");
-                SetComment(setup, TGCommentKind.RACECOME, "BA", "レース名", "距離");
-                SetComment(setup, TGCommentKind.GAIBUSISU, "KY", "IDM", "総合指数");
-                SetComment(setup, TGCommentKind.USERCSV, "KY", "馬名", "IDM");
+                testFolder.SetComment(setup, TGCommentKind.KEKKACOME, "KY", "馬名", "IDM");
+                testFolder.SetComment(setup, TGCommentKind.RACECOME, "BA", "レース名", "距離");
+                testFolder.SetComment(setup, TGCommentKind.GAIBUSISU, "KY", "IDM", "総合指数");
+                testFolder.SetComment(setup, TGCommentKind.USERCSV, "KY", "馬名", "IDM");
 
                 var f = new Fmain();
                 f.Show();
@@ -100,17 +75,16 @@ namespace welsano.Tests
             using (new memberServer(Path.Combine(tf.Dir, "sampledata")))
             {
                 string target = tf.Sub("target");
-                tf.SetUser("tempdir", tf.Sub("work"), "outdir", target, "memid", memberServer.Id, "mempass", memberServer.Pass);
-                var hami = tf.Start();
-                SetComment(hami, TGCommentKind.YOSOUCOME, "KY", "馬名");
-                SetComment(hami, TGCommentKind.KOLCOME, "KY", "IDM");
-                SetComment(hami, TGCommentKind.JISOUCOME, "KY", "総合指数");
-                SetComment(hami, TGCommentKind.RACECOME, "BA", "レース名");
-                SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名");
+                var hami = tf.StartMember(tf.Sub("work"), target);
+                testFolder.SetComment(hami, TGCommentKind.YOSOUCOME, "KY", "馬名");
+                testFolder.SetComment(hami, TGCommentKind.KOLCOME, "KY", "IDM");
+                testFolder.SetComment(hami, TGCommentKind.JISOUCOME, "KY", "総合指数");
+                testFolder.SetComment(hami, TGCommentKind.RACECOME, "BA", "レース名");
+                testFolder.SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名");
                 hami.SettingCont.ListTrashWords.Add("ステークス");
                 foreach (var k in new[] { TGCommentKind.YOSOUCOME, TGCommentKind.KOLCOME, TGCommentKind.JISOUCOME, TGCommentKind.RACECOME })
                     hami.commentWriteSwitch(k, true);
-                Convert(hami, "20240107", "20240107");
+                testFolder.Convert(hami, "20240107", "20240107");
 
                 string my = Path.Combine(target, "MY_DATA");
                 var ky = hami.dicDatacontainer["KY"].TableAFile.Rows[0];
@@ -129,17 +103,16 @@ namespace welsano.Tests
             using (new memberServer(Path.Combine(tf.Dir, "sampledata")))
             {
                 string target = tf.Sub("target");
-                tf.SetUser("tempdir", tf.Sub("work"), "outdir", target, "memid", memberServer.Id, "mempass", memberServer.Pass);
-                var hami = tf.Start();
-                SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名");
-                SetComment(hami, TGCommentKind.KOLCOME, "KY", "IDM").WireMode = WriteMode.ADDWRITE;
+                var hami = tf.StartMember(tf.Sub("work"), target);
+                testFolder.SetComment(hami, TGCommentKind.KEKKACOME, "KY", "馬名");
+                testFolder.SetComment(hami, TGCommentKind.KOLCOME, "KY", "IDM").WireMode = WriteMode.ADDWRITE;
                 hami.commentWriteSwitch(TGCommentKind.KEKKACOME, true);
                 hami.commentWriteSwitch(TGCommentKind.KOLCOME, true);
                 string kc = Path.Combine(tf.Sub("target/MY_DATA/KEK_COM/2024"), "KC062412.dat");
                 string k1 = Path.Combine(tf.Sub("target/MY_DATA/KOL1_COM/2024"), "K1062412.dat");
                 File.WriteAllText(kc, "0624129901,残す\r\n0624120101,古い\r\n", sjis);
                 File.WriteAllText(k1, "202401070601020101,古い \r\n", sjis);
-                Convert(hami, "20240107", "20240107");
+                testFolder.Convert(hami, "20240107", "20240107");
 
                 var ky = hami.dicDatacontainer["KY"].TableAFile.Rows[0];
                 var kcLines = lines(kc);

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using welsano;
@@ -56,6 +57,13 @@ namespace welsano.Tests
             return XDocument.Load("user.xml").Descendants(name).First().Value;
         }
 
+        /// <summary>Work and target folders and the stand-in's ID and password, as フォルダ設定 and 取得設定 store them.</summary>
+        public supervisor StartMember(string work, string target)
+        {
+            SetUser("tempdir", work, "outdir", target, "memid", memberServer.Id, "mempass", memberServer.Pass);
+            return Start();
+        }
+
         /// <summary>supervisor wired as Fmain.init wires it.</summary>
         public supervisor Start()
         {
@@ -64,6 +72,29 @@ namespace welsano.Tests
             hami.onGetDowndata += m => { lock (Messages) Messages.Add(m); };
             hami.secondInit();
             return hami;
+        }
+
+        /// <summary>Adds the items one after another and saves them, as コメント設定 does.</summary>
+        public static userWedgeController SetComment(supervisor hami, TGCommentKind kind, string file, params string[] items)
+        {
+            var uwc = hami.ListUserWedgeController.First(u => u.TgCommentName == kind);
+            for (int i = 0; i < items.Length; i++)
+                uwc.AddITem(file, " ", items[i], i);
+            uwc.SaveSetting();
+            return uwc;
+        }
+
+        /// <summary>Downloads, unpacks and writes the date range as Fmain's handlers do.</summary>
+        public static void Convert(supervisor hami, string start, string end)
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            bool done = false;
+            Action all = null;
+            all = () => { hami.doMelt(); hami.onDownCompletedAll -= all; hami.DoMakeComment(); done = true; };
+            hami.onDownCompletedAll += all;
+            Assert.NotNull(hami.getCheckFileList());
+            hami.DoDownLoard(start, end);
+            testFolder.PumpUntil(() => done);
         }
 
         public static T Field<T>(object o, string name)

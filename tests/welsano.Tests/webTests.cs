@@ -42,11 +42,10 @@ namespace welsano.Tests
             {
                 File.Delete(Path.Combine(tf.Dir, "sampledata", "OZ240107.txt"));
                 string work = tf.Sub("work");
-                tf.SetUser("tempdir", work, "outdir", tf.Sub("target"), "memid", memberServer.Id, "mempass", memberServer.Pass);
-                var hami = tf.Start();
+                var hami = tf.StartMember(work, tf.Sub("target"));
                 using (new memberServer(Path.Combine(tf.Dir, "sampledata")))
                 {
-                    conversionTests.Convert(hami, "20240106", "20240107");
+                    testFolder.Convert(hami, "20240106", "20240107");
                 }
                 Assert.Contains("Oz240107ダウンロード失敗！", tf.Messages);
                 Assert.Equal(5, hami.WBC.ListDownedFilenames.Count);
