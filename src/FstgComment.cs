@@ -206,6 +206,8 @@ namespace welsano
                 }
 
                 stc.SaveUserBaseSetting();
+                // Monoは同じリストに前の選択位置を残すので、削除後の件数に合わせ直してから結び直す
+                ((CurrencyManager)lsbNoWords.BindingContext[stc.ListTrashWords]).Refresh();
                 lsbNoWords.DataSource = null;
                 lsbNoWords.DataSource = stc.ListTrashWords;
                 changeBtColorSave();
