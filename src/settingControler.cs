@@ -377,7 +377,8 @@ namespace welsano
             var noderows = ((from ie in tmpelm.Descendants() select ie.Value.Split(',')).Reverse()).ToList();
             noderows.ForEach(ar =>
             {
-                uwc.AddITem(ar[0], ar[1], ar[2], 0)
+                // 区切り文字に","があっても、最初と最後の","の間を区切り文字とする
+                uwc.AddITem(ar[0], string.Join(",", ar, 1, ar.Length - 2), ar[ar.Length - 1], 0)
                     ;
             });
         }

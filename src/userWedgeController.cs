@@ -152,7 +152,9 @@ namespace welsano
                             .FirstOrDefault(r => basekey.StartsWith(r[0].ToString())) : null;
                     }
                     val += (dr == null ? "" : dr[w.ItemName].ToString())
-                        + (tgCommentName == TGCommentKind.GAIBUSISU ? gaibusisuWedegeStr : w.Separator);
+                        + (tgCommentName == TGCommentKind.GAIBUSISU ? gaibusisuWedegeStr
+                        //CSVはヘッダと同じく","で区切る
+                        : tgCommentName == TGCommentKind.USERCSV ? "," : w.Separator);
                 });
                 ret.Rows.Add(basekey, baserow[1], val);
             }

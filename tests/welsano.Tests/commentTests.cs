@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using welsano;
 using Xunit;
 
@@ -30,12 +31,12 @@ namespace welsano.Tests
                 uwc.AddITem("KY", " ", "情報指数", 1);  // 追加↑ on IDM
                 uwc.AddITem("BA", " ", "レース名", 3);  // 追加↓ on IDM
                 uwc.delItem(1);
-                uwc.ListWedgeSetting[0].Separator = "/";
+                uwc.ListWedgeSetting[0].Separator = ",";  // a separator that is the stored field separator too
                 uwc.WireMode = WriteMode.ADDWRITE;
                 uwc.SaveSetting();
 
                 var again = wedge(tf.Start(), TGCommentKind.KEKKACOME);
-                Assert.Equal(new[] { "KY,/,馬名", "KY, ,IDM", "BA, ,レース名" },
+                Assert.Equal(new[] { "KY,,,馬名", "KY, ,IDM", "BA, ,レース名" },
                     again.ListWedgeSetting.Where(w => !w.IsTerminal).Select(w => w.FileName + "," + w.Separator + "," + w.ItemName));
                 Assert.Equal(WriteMode.ADDWRITE, again.WireMode);
 
@@ -49,18 +50,27 @@ namespace welsano.Tests
         }
 
         [Fact]
-        public void TrashWordsAreStoredAtOnce()
+        public void TrashWordsAreStoredAtOnceAndTheLastOneCanBeDeleted()
         {
             using (var tf = new testFolder())
             {
-                var stc = tf.Start().SettingCont;
-                stc.ListTrashWords.Add("未勝利");
-                stc.ListTrashWords.Add("新馬");
-                stc.SaveUserBaseSetting();
-                Assert.Equal(new[] { "未勝利", "新馬" }, tf.Start().SettingCont.ListTrashWords);
-                stc.ListTrashWords.RemoveAt(0);
-                stc.SaveUserBaseSetting();
-                Assert.Equal(new[] { "新馬" }, tf.Start().SettingCont.ListTrashWords);
+                var dlg = new FstgComment(tf.Start());
+                dlg.Show();
+                var words = testFolder.Field<ListBox>(dlg, "lsbNoWords");
+                foreach (var w in new[] { "ZZ", "YY" })
+                {
+                    testFolder.Field<TextBox>(dlg, "txtbTrashWord").Text = w;
+                    testFolder.Field<Button>(dlg, "btNGWAdd").PerformClick();
+                }
+                Assert.Equal(new[] { "ZZ", "YY" }, tf.Start().SettingCont.ListTrashWords);
+                words.SelectedIndex = 1;
+                testFolder.Field<Button>(dlg, "btNGWDell").PerformClick();
+                Assert.Equal(new[] { "ZZ" }, words.Items.Cast<string>());
+                Assert.Equal(new[] { "ZZ" }, tf.Start().SettingCont.ListTrashWords);
+                words.SelectedIndex = 0;
+                testFolder.Field<Button>(dlg, "btNGWDell").PerformClick();
+                Assert.Empty(words.Items);
+                Assert.Empty(tf.Start().SettingCont.ListTrashWords);
             }
         }
 

@@ -60,7 +60,7 @@ namespace welsano.Tests
                 Assert.Equal("06241101,329,315,631\r\n06241102,523,524,339\r\n",
                     File.ReadAllText(Path.Combine(target, "JRDB_DATA", "2024", "d_1", "062411.csv"), sjis));
                 Assert.True(File.Exists(Path.Combine(target, "JRDB_DATA", "2024", "d_2", "082412.csv")));
-                Assert.StartsWith("馬名,IDM,\r\nシンボリアオバ  32.9 \r\n", File.ReadAllText(Path.Combine(csv, "JC240106.csv"), sjis));
+                Assert.StartsWith("馬名,IDM,\r\nシンボリアオバ, 32.9,\r\n", File.ReadAllText(Path.Combine(csv, "JC240106.csv"), sjis));
 
                 f.Close();
                 Assert.Empty(Directory.GetFiles(work, "*.lzh"));
