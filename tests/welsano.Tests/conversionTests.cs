@@ -48,7 +48,7 @@ namespace welsano.Tests
                 var mess = testFolder.Field<TextBox>(f, "txtbMess");
                 testFolder.PumpUntil(() => mess.Text == "240106日終了");
 
-                Assert.Equal(6, Directory.GetFiles(work, "*.txt").Length);
+                Assert.Equal(8, Directory.GetFiles(work, "*.txt").Length);
                 string kc = Path.Combine(target, "MY_DATA", "KEK_COM", "2024");
                 Assert.Equal(new[] { "KC062411.dat", "KC062412.dat", "KC082411.dat", "KC082412.dat" },
                     Directory.GetFiles(kc).Select(Path.GetFileName).OrderBy(n => n));
@@ -64,7 +64,7 @@ namespace welsano.Tests
 
                 f.Close();
                 Assert.Empty(Directory.GetFiles(work, "*.lzh"));
-                Assert.Equal(6, Directory.GetFiles(work, "*.txt").Length);
+                Assert.Equal(8, Directory.GetFiles(work, "*.txt").Length);
             }
         }
 

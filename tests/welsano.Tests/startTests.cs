@@ -15,7 +15,7 @@ namespace welsano.Tests
 
                 Assert.Equal("IDを設定して下さい。\r\n会員パスワードを設定して下さい。\r\n作業用フォルダを設定して下さい。\r\n" +
                     "ターゲットがインストールされているフォルダを設定して下さい。\r\n", tf.Messages.Single());
-                Assert.Equal(new[] { "KY", "BA", "OZ" }, hami.dicDatacontainer.Keys);
+                Assert.Equal(new[] { "KY", "BA", "OZ", "TY" }, hami.dicDatacontainer.Keys);
                 Assert.Contains("馬名", hami.dicDatacontainer["KY"].TableAFile.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
                 Assert.Equal(2 + 18 + 18 + 153, hami.dicDatacontainer["OZ"].TableAFile.Columns.Count);
                 Assert.Equal(8, hami.ListCommentWrite.Count);

@@ -129,13 +129,17 @@ namespace welsano.Tests
     {
         public const string Id = "tester";
         public const string Pass = "secret";
+        /// <summary>The stand-in's request log, one line a request.</summary>
+        public readonly List<string> Log = new List<string>();
         private readonly Process proc;
 
         public memberServer(string data)
         {
             proc = Process.Start(new ProcessStartInfo("python3",
                 "\"" + Path.Combine(testFolder.Bin, "jrdbserver.py") + "\" --id " + Id + " --password " + Pass + " --port 0 --data \"" + data + "\"")
-            { UseShellExecute = false, RedirectStandardOutput = true });
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            proc.ErrorDataReceived += (s, e) => { lock (Log) Log.Add(e.Data); };
+            proc.BeginErrorReadLine();
             string line = proc.StandardOutput.ReadLine();
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", int.Parse(line.Substring(line.LastIndexOf(':') + 1)));
         }
