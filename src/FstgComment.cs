@@ -278,7 +278,8 @@ namespace welsano
                 {
                     // This relative path is resolved against the process working directory, not
                     // the executable folder.
-                    List<string> files = Directory.GetFiles(@"sampledata", "*.txt", SearchOption.TopDirectoryOnly).ToList<string>();
+                    //名前順に読み、どの種類にも同じ(最後の)日付のファイルが残るようにする
+                    List<string> files = Directory.GetFiles(@"sampledata", "*.txt", SearchOption.TopDirectoryOnly).OrderBy(f => f).ToList<string>();
                     files.ForEach(
                     (e) =>
                     {

@@ -93,6 +93,23 @@ namespace welsano.Tests
         }
 
         [Fact]
+        public void PreviewButtonJoinsEachHorseWithItsOwnDaysTyb()
+        {
+            using (var tf = new testFolder())
+            {
+                var hami = tf.Start();
+                testFolder.SetComment(hami, TGCommentKind.YOSOUCOME, "KY", "馬名").AddITem("TY", " ", "パドック指数", 1);
+                var dlg = new FstgComment(hami);
+                dlg.Show();
+                testFolder.Field<Button>(dlg, "btYosouC").PerformClick();
+                testFolder.Field<Button>(dlg, "btDispTest").PerformClick();
+                var shown = testFolder.Field<TextBox>(dlg, "txtbDispTest").Text.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+                Assert.Equal(8, shown.Length);
+                Assert.All(shown, l => Assert.Matches("^[ァ-ヶー]+ +[0-9]+\\.[0-9] $", l));
+            }
+        }
+
+        [Fact]
         public void TheListAlwaysEndsWithThePlaceholder()
         {
             using (var tf = new testFolder())
