@@ -57,7 +57,7 @@ class handler(BaseHTTPRequestHandler):
             body = "".join("JRDB%s.lzh\r\n" % d for d in dates).encode()
         else:
             m = re.match(r"/member/data/[^/]+/([A-Za-z]+\d{6})\.lzh$", path) \
-                or re.match(r"/member/+20(?:\d{6})/tyokuzen/(TYB\d{6})\.lzh$", path)
+                or re.match(r"/member/+20\d{6}/tyokuzen/(TYB\d{6})\.lzh$", path)
             txt = {f.upper(): f for f in files}.get(m.group(1).upper() + ".TXT") if m else None
             if txt:
                 full = os.path.join(self.server.data, txt)

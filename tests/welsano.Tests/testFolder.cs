@@ -138,7 +138,7 @@ namespace welsano.Tests
             proc = Process.Start(new ProcessStartInfo("python3",
                 "\"" + Path.Combine(testFolder.Bin, "jrdbserver.py") + "\" --id " + Id + " --password " + Pass + " --port 0 --data \"" + data + "\"")
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            proc.ErrorDataReceived += (s, e) => { lock (Log) Log.Add(e.Data); };
+            proc.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (Log) Log.Add(e.Data); };
             proc.BeginErrorReadLine();
             string line = proc.StandardOutput.ReadLine();
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", int.Parse(line.Substring(line.LastIndexOf(':') + 1)));
