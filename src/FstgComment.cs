@@ -119,8 +119,8 @@ namespace welsano
                 if(currentFileName != null && currentUnitName != null)
                 {
                     // On the placeholder row, the item takes that row's position instead of going
-                    // after it.
-                    if(dgvItem.CurrentCell.Value.ToString().Trim().Equals("--") 
+                    // after it. With no current cell it goes to the top.
+                    if(dgvItem.CurrentCell == null || dgvItem.CurrentCell.Value.ToString().Trim().Equals("--") 
                         || dgvItem.CurrentCell.Value.ToString().Trim().Equals("新規追加"))
                     {
 
@@ -242,7 +242,7 @@ namespace welsano
         private void setLsbFile(TGCommentKind tgk)
         {
             // This keeps the lsbInputFile handler from loading item headers while the DataSource
-            // is being cleared and rebound below.
+            // is being cleared below.
             isAdding = false;
             lsbInputFile.DataSource = null;
             lsbInputFile.DisplayMember = "Description";
@@ -264,10 +264,12 @@ namespace welsano
                     break;
             }
 
+            //結び付けで選ばれる最初のファイルの項目も表示するよう、結び付ける前に有効にする
+            isAdding = true;
             lsbInputFile.DataSource = meme;
             lsbItems.SelectedIndex = -1;
-
-            isAdding = true;
+            //項目は選び直すまで追加しない(前のコメント種類で選んだ項目を持ち越さない)
+            currentUnitName = null;
         }
 
         private void initTestData()
@@ -305,8 +307,9 @@ namespace welsano
 
         private void dispTest()
         {
-            // The preview does nothing until the sample data has been loaded.
-            if (!isTestdata) return;
+            // The preview does nothing until the sample data has been loaded and a comment kind
+            // has been chosen.
+            if (!isTestdata || currentUWC == null) return;
 
             DataTable dt = currentUWC.DoRead();
             IEnumerable<DataRow> meme = dt.Rows.OfType<DataRow>();

@@ -101,11 +101,37 @@ namespace welsano.Tests
                 testFolder.SetComment(hami, TGCommentKind.YOSOUCOME, "KY", "馬名").AddITem("TY", " ", "パドック指数", 1);
                 var dlg = new FstgComment(hami);
                 dlg.Show();
+                testFolder.Field<Button>(dlg, "btDispTest").PerformClick();  // no kind chosen yet: nothing to show
                 testFolder.Field<Button>(dlg, "btYosouC").PerformClick();
                 testFolder.Field<Button>(dlg, "btDispTest").PerformClick();
                 var shown = testFolder.Field<TextBox>(dlg, "txtbDispTest").Text.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
                 Assert.Equal(8, shown.Length);
                 Assert.All(shown, l => Assert.Matches("^[ァ-ヶー]+ +[0-9]+\\.[0-9] $", l));
+            }
+        }
+
+        [Fact]
+        public void ChoosingAKindShowsItsFilesItemsAndAddsOnlyAnItemChosenForIt()
+        {
+            using (var tf = new testFolder())
+            {
+                var hami = tf.Start();
+                var dlg = new FstgComment(hami);
+                dlg.Show();
+                var items = testFolder.Field<ListBox>(dlg, "lsbItems");
+                var after = testFolder.Field<Button>(dlg, "btAddToTableAfter");
+                testFolder.Field<Button>(dlg, "btKekkaC").PerformClick();
+                testFolder.Field<ListBox>(dlg, "lsbInputFile").SelectedIndex = 1;
+                items.SelectedItem = "馬名";
+                testFolder.Field<Button>(dlg, "btRaceC").PerformClick();
+                Assert.Equal(hami.dicDatacontainer["BA"].ListHeaders, items.Items.Cast<string>());
+                after.PerformClick();
+                var race = wedge(hami, TGCommentKind.RACECOME);
+                Assert.Single(race.ListWedgeSetting);
+                items.SelectedItem = "レース名";
+                testFolder.Field<DataGridView>(dlg, "dgvItem").CurrentCell = null;
+                after.PerformClick();
+                Assert.Equal(new[] { "レース名", "----" }, race.ListWedgeSetting.Select(w => w.ItemName));
             }
         }
 
