@@ -150,7 +150,8 @@ namespace welsano
                 XDocument doc=XDocument.Load("user.xml");
                 // Descendants walks every level, so an element with a matching name anywhere in
                 // the file is applied; a later one overwrites an earlier one.
-                List<XElement> elment = doc.Descendants().Where(e => e.IsEmpty == false).ToList();
+                //空要素(<memid />)も""として読む。飛ばすとnullが残り、保存で書き込めなくなる
+                List<XElement> elment = doc.Descendants().ToList();
                 elment.ForEach(e =>
                     {
                         switch (e.Name.ToString())
@@ -346,8 +347,8 @@ namespace welsano
             
             listwedge.ForEach(w =>
             {
-                // First throws when a wedge has no block in commentsetting, so every wedge in the
-                // list must be stored. The overload taking one controller returns early instead.
+                //保存されていない種類は、1つを読む方と同じく飛ばす
+                if (!elm.Descendants().Any(te => te.Name == w.TgCommentName.ToString())) { return; }
                 XElement tmpelm = (from te in elm.Descendants() where te.Name == w.TgCommentName.ToString() select te).First();
                 if (tmpelm.Attribute("writemode") != null)
                 {

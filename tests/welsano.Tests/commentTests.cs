@@ -35,10 +35,13 @@ namespace welsano.Tests
                 uwc.WireMode = WriteMode.ADDWRITE;
                 uwc.SaveSetting();
 
-                var again = wedge(tf.Start(), TGCommentKind.KEKKACOME);
+                var hami = tf.Start();
+                var again = wedge(hami, TGCommentKind.KEKKACOME);
                 Assert.Equal(new[] { "KY,,,馬名", "KY, ,IDM", "BA, ,レース名" },
                     again.ListWedgeSetting.Where(w => !w.IsTerminal).Select(w => w.FileName + "," + w.Separator + "," + w.ItemName));
                 Assert.Equal(WriteMode.ADDWRITE, again.WireMode);
+                hami.SettingCont.LoadUserWedgeSetting(hami.ListUserWedgeController);  // the kinds never saved are skipped
+                Assert.Equal(7, again.ListWedgeSetting.Count);
 
                 again.AddITem("KY", " ", "脚質", 0);
                 again.WireMode = WriteMode.OVERWRITE;

@@ -12,6 +12,7 @@ namespace welsano.Tests
             using (var tf = new testFolder())
             {
                 tf.SetUser("tempdir", tf.Sub("work"));
+                System.IO.File.WriteAllText("user.xml", System.IO.File.ReadAllText("user.xml").Replace("<memid></memid>", "<memid />"));
                 var dlg = new FstgFolder(tf.Start());
                 dlg.Show();
                 testFolder.Field<TextBox>(dlg, "txtbOut").Text = "/data/target";
