@@ -38,6 +38,7 @@ namespace welsano
                 //フォルダ設定画面を表示
                 FstgFolder folpass = new FstgFolder(hami);
                 folpass.ShowDialog();
+                folpass.Dispose();
             };
 
             //***ＩＤ取得***//           
@@ -53,16 +54,17 @@ namespace welsano
             {
                 //出力コメント設定画面を表示
                 FstgComment stgcomment = new FstgComment(hami);
-                // Only IndexOutOfRangeException from the dialog is caught and ignored; other
-                // exceptions propagate out of the click handler.
+                // Only IndexOutOfRangeException from the dialog is caught and shown in the message
+                // box; other exceptions propagate out of the click handler.
                 try
                 {
                     stgcomment.ShowDialog();
                 }
                 catch (System.IndexOutOfRangeException me)
                 {
-                    String pp = me.Message;
+                    this.txtbMess.Text = me.Message;
                 }
+                stgcomment.Dispose();
 
             };
 
@@ -243,8 +245,11 @@ namespace welsano
             //一時的にダウンロードボタンを無効にする
             btGetFiles.Enabled = false;
             //サーバからのダウロードメッセージ受け取りハンドラの設定
+            //(前のクリックで付けたものは外してから付ける。二重に付くと解凍とコメント生成が二度走る)
+            hami.onGetDowndata -= handlerAsyncMess;
             hami.onGetDowndata += handlerAsyncMess;
             //メソッド成功時に実行する処理の設定
+            hami.onDownCompletedAll -= handlerOnDownLoardALL;
             hami.onDownCompletedAll += handlerOnDownLoardALL;
             // Without a selected item in both boxes nothing is downloaded, and the button stays
             // disabled until the date list is fetched again.

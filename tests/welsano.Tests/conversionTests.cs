@@ -27,7 +27,9 @@ namespace welsano.Tests
                 tf.SetUser("tempdir", work, "outdir", target, "csvoutdir", csv, "tempaction", "2",
                     "memid", memberServer.Id, "mempass", memberServer.Pass);
                 var setup = tf.Start();
-                testFolder.SetComment(setup, TGCommentKind.KEKKACOME, "KY", "馬名", "IDM");
+                var kekka = testFolder.SetComment(setup, TGCommentKind.KEKKACOME, "KY", "馬名", "IDM");
+                kekka.WireMode = WriteMode.ADDWRITE;  // a second run of the writers would add the text twice
+                kekka.SaveSetting();
                 testFolder.SetComment(setup, TGCommentKind.RACECOME, "BA", "レース名", "距離");
                 testFolder.SetComment(setup, TGCommentKind.GAIBUSISU, "KY", "IDM", "総合指数");
                 testFolder.SetComment(setup, TGCommentKind.USERCSV, "KY", "馬名", "IDM");
@@ -39,10 +41,14 @@ namespace welsano.Tests
                 testFolder.Field<Button>(f, "btGetDateRange").PerformClick();
                 var start = testFolder.Field<ComboBox>(f, "cmbStart");
                 var end = testFolder.Field<ComboBox>(f, "cmbEnd");
+                var go = testFolder.Field<Button>(f, "btGetFiles");
+                start.SelectedIndex = -1;  // a typed date that is not in the list
+                go.PerformClick();
+                Assert.False(go.Enabled);
+                testFolder.Field<Button>(f, "btGetDateRange").PerformClick();
                 Assert.Equal(new[] { "20240107", "20240106" }, start.Items.Cast<string>());
                 start.SelectedItem = "20240106";
                 end.SelectedItem = "20240107";
-                var go = testFolder.Field<Button>(f, "btGetFiles");
                 Assert.True(go.Enabled);
                 go.PerformClick();
                 var mess = testFolder.Field<TextBox>(f, "txtbMess");
