@@ -279,8 +279,8 @@ namespace welsano
             var keylist = this.currentReadDt.Rows.OfType<DataRow>().Select(r => { return this.getFileNameKey(r[0].ToString()); }).Distinct().ToList();
             var arGSWedege = new string[] { userWedgeController.gaibusisuWedegeStr };
 
-            //分割数
-            var buntai = this.currentReadDt.Rows[0][2].ToString().Split(arGSWedege, StringSplitOptions.RemoveEmptyEntries).Length;
+            //分割数(項目ごとに区切りが付くので、最後の空の分を除く。空の値も1項目に数える)
+            var buntai = this.currentReadDt.Rows[0][2].ToString().Split(arGSWedege, StringSplitOptions.None).Length - 1;
             if (buntai < 1) { return; }
             for (int i = 0; i < buntai; i++)
             {
@@ -300,7 +300,7 @@ namespace welsano
                         var rowdatas = this.currentReadDt.Rows.OfType<DataRow>().Where(fr => fr[0].ToString().Substring(0, 8) == ru).OrderBy(fr => fr[0].ToString().Substring(8)).ToList();
 
                         rowdatas.ForEach(udata => {
-                            string val = udata[2].ToString().Split(arGSWedege, StringSplitOptions.RemoveEmptyEntries)[i];
+                            string val = udata[2].ToString().Split(arGSWedege, StringSplitOptions.None)[i];
                             // Dots are removed, so "12.3" is written as "123".
                             用素.Append(",").Append(val.Trim().Replace(".",""));
                         });
@@ -414,7 +414,7 @@ namespace welsano
             {
                 //存在チェック（存在する場合はそのテーブルを読み取り＆新規データテーブルに読み替え）
                 var existDt = this.readExistingFile(preFoldername + this.preFileName + fv + ".dat");
-                var selectRow = this.currentReadDt.AsEnumerable().Where(r => r.ItemArray[0].ToString().Contains(fv));
+                var selectRow = this.currentReadDt.AsEnumerable().Where(r => r.ItemArray[0].ToString().StartsWith(fv));
                 var temDt = this.makeTempTable();
 
                 foreach (DataRow wd in selectRow)
@@ -487,7 +487,7 @@ namespace welsano
                     var val =  r[2].ToString();
                     // The placeholders are undone here: "__dott__" becomes a comma, literal quotes
                     // are removed, and "__quote__" becomes a quote. A stored line "A,x,y"
-                    // therefore comes back as A,"x,y,".
+                    // therefore comes back as A,"x,y".
                     sb.Append(this.idtypeManager(r)).Append(",").Append(val.Replace("__dott__", ",").Replace("\"", "").Replace("__quote__", "\"")).Append("\r\n");
                     if (val.StartsWith("\""))
                     { sb.Append("\""); }
@@ -554,8 +554,7 @@ namespace welsano
                         rowdt[1] = rValues[0];
                         var sb = new StringBuilder();
                         sb.Append("__quote__");
-                        for (int i = 1; i < rValues.Length; i++)
-                        { sb.Append(rValues[i]).Append("__dott__"); }
+                        sb.Append(string.Join("__dott__", rValues, 1, rValues.Length - 1));
                         rowdt[2] = sb.Append("__quote__").ToString();
 
                         writedt.Rows.Add(rowdt);

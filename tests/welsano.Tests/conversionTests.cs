@@ -31,7 +31,12 @@ namespace welsano.Tests
                 kekka.WireMode = WriteMode.ADDWRITE;  // a second run of the writers would add the text twice
                 kekka.SaveSetting();
                 testFolder.SetComment(setup, TGCommentKind.RACECOME, "BA", "レース名", "距離");
-                testFolder.SetComment(setup, TGCommentKind.GAIBUSISU, "KY", "IDM", "総合指数");
+                var gaibu = testFolder.SetComment(setup, TGCommentKind.GAIBUSISU, "KY", "IDM");
+                gaibu.AddITem("TY", " ", "パドック指数", 1);
+                gaibu.SaveSetting();
+                // the first horse of 240106 has no 直前情報
+                string tyb = Path.Combine(tf.Dir, "sampledata", "TYB240106.txt");
+                File.WriteAllLines(tyb, lines(tyb).Skip(1), sjis);
                 testFolder.SetComment(setup, TGCommentKind.USERCSV, "KY", "馬名", "IDM");
 
                 var f = new Fmain();
@@ -66,6 +71,7 @@ namespace welsano.Tests
                 Assert.Equal("06241101,329,315,631\r\n06241102,523,524,339\r\n",
                     File.ReadAllText(Path.Combine(target, "JRDB_DATA", "2024", "d_1", "062411.csv"), sjis));
                 Assert.True(File.Exists(Path.Combine(target, "JRDB_DATA", "2024", "d_2", "082412.csv")));
+                Assert.StartsWith("06241101,,", File.ReadAllText(Path.Combine(target, "JRDB_DATA", "2024", "d_2", "062411.csv"), sjis));
                 Assert.StartsWith("馬名,IDM,\r\nシンボリアオバ, 32.9,\r\n", File.ReadAllText(Path.Combine(csv, "JC240106.csv"), sjis));
 
                 f.Close();
@@ -116,13 +122,13 @@ namespace welsano.Tests
                 hami.commentWriteSwitch(TGCommentKind.KOLCOME, true);
                 string kc = Path.Combine(tf.Sub("target/MY_DATA/KEK_COM/2024"), "KC062412.dat");
                 string k1 = Path.Combine(tf.Sub("target/MY_DATA/KOL1_COM/2024"), "K1062412.dat");
-                File.WriteAllText(kc, "0624129901,残す\r\n0624120101,古い\r\n", sjis);
+                File.WriteAllText(kc, "0624129901,残す,x\r\n0624120101,古い\r\n", sjis);
                 File.WriteAllText(k1, "202401070601020101,古い \r\n", sjis);
                 testFolder.Convert(hami, "20240107", "20240107");
 
                 var ky = hami.dicDatacontainer["KY"].TableAFile.Rows[0];
                 var kcLines = lines(kc);
-                Assert.Equal("0624129901,残す", kcLines[0]);
+                Assert.Equal("0624129901,\"残す,x\"", kcLines[0]);
                 Assert.Equal(new[] { "0624120101," + ky["馬名"] + " " }, kcLines.Where(l => l.StartsWith("0624120101,")));
                 Assert.Equal(new[] { "202401070601020101,古い " + ky["IDM"] + " " }, lines(k1).Where(l => l.StartsWith("202401070601020101,")));
                 Assert.Equal(6, lines(k1).Length);
