@@ -71,8 +71,11 @@ namespace welsano
                 Marshal.GetDelegateForFunctionPointer(unlhaRawFunc, typeof(dllinvoker));
                 
                 // The command extracts all files from the archive into outdir; both paths are
-                // quoted so they may contain spaces. The return code is ignored.
-                executer(IntPtr.Zero, string.Format("x \"{0}\" \"{1}\" *", tgfname, outdir), null, 0u);
+                // quoted so they may contain spaces. A non-zero return code means it failed.
+                if (executer(IntPtr.Zero, string.Format("x \"{0}\" \"{1}\" *", tgfname, outdir), null, 0u) != 0)
+                {
+                    return tgfname + "解凍中にエラー発生";
+                }
                 
                
                 return tgfname + "解凍終了";

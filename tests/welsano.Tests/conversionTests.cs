@@ -150,9 +150,11 @@ namespace welsano.Tests
                 hami.WBC.TgDate = "240106";
                 hami.WBC.downDataFile("Kyi");
                 testFolder.PumpUntil(() => done);
+                hami.WBC.ListDownedFilenames.Add(work + "/BAC240106.lzh");  // not downloaded
                 hami.doMelt();
 
                 Assert.Contains(work + "/KYI240106.lzh解凍終了", tf.Messages);
+                Assert.Contains(work + "/BAC240106.lzh解凍中にエラー発生", tf.Messages);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(tf.Dir, "sampledata", "KYI240106.txt")), File.ReadAllBytes(Path.Combine(work, "KYI240106.txt")));
             }
         }
