@@ -118,7 +118,7 @@ namespace welsano
             {
                 if (DateTime.Now.Year.ToString().Substring(2) + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") == tgdate)
                 {
-                    u = new Uri(realPreurl + "/20" + tgdate + "/tyokuzen/TYB" + tgdate + ".lzh");
+                    u = new Uri(realPreurl + "20" + tgdate + "/tyokuzen/TYB" + tgdate + ".lzh");
                 }
                 else
                 {

@@ -8,7 +8,7 @@ authentication with the ID and password given on its command line and serves, fr
 folder (fixed-width <NAME><yymmdd>.txt files such as KYI240106.txt):
   /member/data/lst/Jrdb.lst              one line JRDB<yymmdd>.lzh per date held, oldest first
   /member/data/<name>/<NAME><yymmdd>.lzh an LZH archive (-lh0-, stored) of <NAME><yymmdd>.txt
-  /member//20<yymmdd>/tyokuzen/TYB<yymmdd>.lzh  the same for TYB<yymmdd>.txt (the race-day address)
+  /member/20<yymmdd>/tyokuzen/TYB<yymmdd>.lzh  the same for TYB<yymmdd>.txt (the race-day address)
 Usage: python3 stubs/jrdbserver.py --id ID --password PASS [--port 8080] [--data sampledata]
 """
 import argparse
@@ -57,7 +57,7 @@ class handler(BaseHTTPRequestHandler):
             body = "".join("JRDB%s.lzh\r\n" % d for d in dates).encode()
         else:
             m = re.match(r"/member/data/[^/]+/([A-Za-z]+\d{6})\.lzh$", path) \
-                or re.match(r"/member/+20\d{6}/tyokuzen/(TYB\d{6})\.lzh$", path)
+                or re.match(r"/member/20\d{6}/tyokuzen/(TYB\d{6})\.lzh$", path)
             txt = {f.upper(): f for f in files}.get(m.group(1).upper() + ".TXT") if m else None
             if txt:
                 full = os.path.join(self.server.data, txt)

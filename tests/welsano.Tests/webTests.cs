@@ -49,7 +49,7 @@ namespace welsano.Tests
                 using (var srv = new memberServer(data))
                 {
                     testFolder.Convert(hami, "20" + today, "20" + today);
-                    lock (srv.Log) Assert.Contains(srv.Log, l => l.Contains("GET http://www.jrdb.com/member//20" + today + "/tyokuzen/TYB" + today + ".lzh ") && l.EndsWith(" 200 -"));
+                    lock (srv.Log) Assert.Contains(srv.Log, l => l.Contains("GET http://www.jrdb.com/member/20" + today + "/tyokuzen/TYB" + today + ".lzh ") && l.EndsWith(" 200 -"));
                 }
                 Assert.StartsWith("0624110101,シンボリアオバ  50.5 \r\n", File.ReadAllText(
                     Path.Combine(target, "MY_DATA", "YOS_COM", "20" + today.Substring(0, 2), "YC062411.dat"), System.Text.Encoding.GetEncoding(932)));
