@@ -158,6 +158,11 @@ namespace welsano
                 {
                     onError(ex.Message);
                 }
+                else
+                {
+                    //コンストラクタから呼ばれるので、まだ受け取り手がいない。黙って列無しにせず知らせる
+                    System.Windows.Forms.MessageBox.Show(DomainFileName + "の切り出し設定が読み込めませんでした。" + ex.Message);
+                }
                 // Returning here skips initDataTable, so dt stays the column-less table created in
                 // the constructor.
                 return;
