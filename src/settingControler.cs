@@ -307,9 +307,10 @@ namespace welsano
             try
             {
                 XDocument doc = XDocument.Load("user.xml");
-                XElement elm = (from e in doc.Descendants() where e.IsEmpty == false && e.Name == "commentsetting" select e).First();
+                //空要素(<commentsetting />)も置き場とする。飛ばすと保存も読み込みも失敗する
+                XElement elm = (from e in doc.Descendants() where e.Name == "commentsetting" select e).First();
 
-                List<XElement> elmlist = (from e in doc.Descendants() where e.IsEmpty == false && e.Name == "commentsetting" select e).First().Descendants().ToList();
+                List<XElement> elmlist = (from e in doc.Descendants() where e.Name == "commentsetting" select e).First().Descendants().ToList();
 
                 // A block with this name is looked up anywhere under commentsetting. If found, its
                 // content is replaced; otherwise the passed element is added as a new child.
@@ -343,7 +344,7 @@ namespace welsano
         public void LoadUserWedgeSetting(List<userWedgeController> listwedge)
         {
             XDocument doc = XDocument.Load("user.xml");
-            XElement elm = (from e in doc.Descendants() where e.IsEmpty == false && e.Name == "commentsetting" select e).First();
+            XElement elm = (from e in doc.Descendants() where e.Name == "commentsetting" select e).First();
             
             listwedge.ForEach(w =>
             {
@@ -368,7 +369,7 @@ namespace welsano
         public void LoadUserWedgeSetting(userWedgeController uwc)
         {
             XDocument doc = XDocument.Load("user.xml");
-            XElement elm = (from e in doc.Descendants() where e.IsEmpty == false && e.Name == "commentsetting" select e).First();
+            XElement elm = (from e in doc.Descendants() where e.Name == "commentsetting" select e).First();
             if (!elm.Descendants().Any(te => te.Name == uwc.TgCommentName.ToString())) { return; }
             XElement tmpelm = (from te in elm.Descendants() where te.Name == uwc.TgCommentName.ToString() select te).First();
             if (tmpelm.Attribute("writemode") != null)

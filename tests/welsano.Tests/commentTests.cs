@@ -25,6 +25,7 @@ namespace welsano.Tests
         {
             using (var tf = new testFolder())
             {
+                File.WriteAllText("user.xml", File.ReadAllText("user.xml").Replace("<commentsetting></commentsetting>", "<commentsetting />"));
                 var uwc = wedge(tf.Start(), TGCommentKind.KEKKACOME);
                 uwc.AddITem("KY", " ", "馬名", 0);      // 追加↓ on the placeholder
                 uwc.AddITem("KY", " ", "IDM", 1);       // 追加↓ on 馬名
