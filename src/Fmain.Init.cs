@@ -113,8 +113,8 @@ namespace welsano
             //END用ハンドラ
             handlerOnDownLoardALL = () =>
             {
-                // doDownLoad subscribes this handler on every click, so it removes itself below;
-                // otherwise a second download would run it twice.
+                // doDownLoad subscribes this handler on every click (taking off an earlier one
+                // first), and it removes itself below once the downloads have finished.
                 hami.doMelt();
 
                 //ハンドラのイベント削除(これ大事)
