@@ -78,9 +78,9 @@ namespace welsano
                 ListBox lsb = s as ListBox;
                 if(isAdding && lsb.SelectedItem != null)
                 { 
-                    settingControler.fileKind meme = lsb.SelectedItem as settingControler.fileKind;
-                    lsbItems.DataSource = dicDatacontainer[meme.KindName.ToUpper()].ListHeaders;
-                    currentFileName = meme.KindName.ToUpper();
+                    settingControler.fileKind kind = lsb.SelectedItem as settingControler.fileKind;
+                    lsbItems.DataSource = dicDatacontainer[kind.KindName.ToUpper()].ListHeaders;
+                    currentFileName = kind.KindName.ToUpper();
                 }
             };
 
@@ -246,27 +246,27 @@ namespace welsano
             isAdding = false;
             lsbInputFile.DataSource = null;
             lsbInputFile.DisplayMember = "Description";
-            List<settingControler.fileKind> meme = new List<settingControler.fileKind>();
+            List<settingControler.fileKind> kinds = new List<settingControler.fileKind>();
 
             switch (tgk)
             {
                 case TGCommentKind.RACECOME:
-                    meme.AddRange(selectUseFilenamesByKind(FileKind.RACE));
+                    kinds.AddRange(selectUseFilenamesByKind(FileKind.RACE));
                     break;
 
                 case TGCommentKind.GAIBUSISU:
-                    meme.AddRange(selectUseFilenamesByKind(FileKind.UMA));
+                    kinds.AddRange(selectUseFilenamesByKind(FileKind.UMA));
                     break;
 
                 default:
-                    meme.AddRange(selectUseFilenamesByKind(FileKind.RACE));
-                    meme.AddRange(selectUseFilenamesByKind(FileKind.UMA));
+                    kinds.AddRange(selectUseFilenamesByKind(FileKind.RACE));
+                    kinds.AddRange(selectUseFilenamesByKind(FileKind.UMA));
                     break;
             }
 
             //結び付けで選ばれる最初のファイルの項目も表示するよう、結び付ける前に有効にする
             isAdding = true;
-            lsbInputFile.DataSource = meme;
+            lsbInputFile.DataSource = kinds;
             lsbItems.SelectedIndex = -1;
             //項目は選び直すまで追加しない(前のコメント種類で選んだ項目を持ち越さない)
             currentUnitName = null;
@@ -312,10 +312,10 @@ namespace welsano
             if (!isTestdata || currentUWC == null) return;
 
             DataTable dt = currentUWC.DoRead();
-            IEnumerable<DataRow> meme = dt.Rows.OfType<DataRow>();
+            IEnumerable<DataRow> rows = dt.Rows.OfType<DataRow>();
 
             txtbDispTest.Text = "";
-            foreach (DataRow dr in meme)
+            foreach (DataRow dr in rows)
             {
                 // Only the third column (index 2) of each result row is shown.
                 txtbDispTest.Text += dr[2].ToString() + "\r\n";

@@ -229,12 +229,12 @@ namespace welsano
                     return;
                 }
 
-                foreach (string curho in lines)
+                foreach (string line in lines)
                 {
                     // Columns are byte offsets into code page 932 bytes, not character indexes.
                     // GetString throws when a line is shorter than start + length, and that ends
                     // the whole file.
-                    byte[] oneline = enc.GetBytes(curho);
+                    byte[] oneline = enc.GetBytes(line);
                     List<string> tempList = new List<string>();
                     listCutter.ForEach(c =>
                         {
@@ -282,9 +282,9 @@ namespace welsano
                     return;
                 }
 
-                foreach (string curho in lines)
+                foreach (string line in lines)
                 {
-                    byte[] oneline = enc.GetBytes(curho);
+                    byte[] oneline = enc.GetBytes(line);
                     List<string> tempList = new List<string>();
                     listCutter.ForEach(c =>
                     {

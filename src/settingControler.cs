@@ -226,16 +226,16 @@ namespace welsano
                 // domain column and each item inside it adds one row from its first cd and first
                 // cont.
                 XElement elm = (from e in doc.Descendants() where e.IsEmpty == false && e.Name == "codeconv" select e).First();
-                List<XNode> Xnod = elm.Nodes().ToList();
-                Xnod.ForEach(e =>
+                List<XNode> nodes = elm.Nodes().ToList();
+                nodes.ForEach(e =>
                     {
                         if (e is XElement)
                         {
                             
                             XElement key = e as XElement;
 
-                            var WFlist = from ee in key.Descendants() where ee.IsEmpty == false && ee.Name=="item" select ee;
-                            foreach (var item in WFlist)
+                            var items = from ee in key.Descendants() where ee.IsEmpty == false && ee.Name=="item" select ee;
+                            foreach (var item in items)
                             {
                                 // An item without cd or cont throws, ending the whole load. Rows
                                 // already added stay in the table, and loading again adds

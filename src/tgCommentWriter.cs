@@ -24,11 +24,11 @@ namespace welsano
         private IEqualityComparer<DataRow> idComp;
 
         // error
-        private Action<string> cp;
+        private Action<string> errorHandler;
         public event Action<string> onError
         {
-            add { this.cp += value; }
-            remove { this.cp -= value; }
+            add { this.errorHandler += value; }
+            remove { this.errorHandler -= value; }
         }
 
         public tgCommentWriter(settingControler stc, userWedgeController uwc)
@@ -201,13 +201,13 @@ namespace welsano
 
                 }
                 catch (Exception ex)
-                { this.cp(ex.Message); }
+                { this.errorHandler(ex.Message); }
             });
 
             try
             { File.WriteAllText(this.stc.OutDir + this.tgOutDir + this.preFileName + year + ".csv", sb.ToString(), Encoding.GetEncoding(932)); }
             catch (Exception ex)
-            { this.cp(ex.Message); }
+            { this.errorHandler(ex.Message); }
         }
 
         /// <summary>
@@ -291,29 +291,29 @@ namespace welsano
                     if (!Directory.Exists(preFoldername + preFS))
                         Directory.CreateDirectory(preFoldername + preFS);
                     
-                    var 用素 = new StringBuilder();
+                    var sb = new StringBuilder();
                     // Within a file, lines are grouped by the first 8 characters of the key. Each
                     // group's values follow in the order of the key's remaining characters.
                     var openkeys = this.currentReadDt.Rows.OfType<DataRow>().Where(fr => this.getFileNameKey(fr[0].ToString()) == r).Select(fr => fr[0].ToString().Substring(0, 8)).Distinct().ToList();
                     openkeys.ForEach(ru => {
-                        用素.Append(ru);
+                        sb.Append(ru);
                         var rowdatas = this.currentReadDt.Rows.OfType<DataRow>().Where(fr => fr[0].ToString().Substring(0, 8) == ru).OrderBy(fr => fr[0].ToString().Substring(8)).ToList();
 
                         rowdatas.ForEach(udata => {
                             string val = udata[2].ToString().Split(arGSWedege, StringSplitOptions.None)[i];
                             // Dots are removed, so "12.3" is written as "123".
-                            用素.Append(",").Append(val.Trim().Replace(".",""));
+                            sb.Append(",").Append(val.Trim().Replace(".",""));
                         });
-                        用素.Append("\r\n");
+                        sb.Append("\r\n");
                     });
 
                     try
                     {
-                        File.WriteAllText(preFoldername + preFS + r + ".csv", 用素.ToString(), Encoding.GetEncoding(932));
+                        File.WriteAllText(preFoldername + preFS + r + ".csv", sb.ToString(), Encoding.GetEncoding(932));
                     }
                     catch (Exception ex)
                     {
-                        this.cp(ex.Message);
+                        this.errorHandler(ex.Message);
                     }
                 });
             }
@@ -504,8 +504,8 @@ namespace welsano
             }
             catch (Exception ex)
             {
-                if (this.cp != null)
-                { this.cp(ex.Message); }
+                if (this.errorHandler != null)
+                { this.errorHandler(ex.Message); }
             }
         }
         #endregion
@@ -571,8 +571,8 @@ namespace welsano
             }
             catch (Exception ex)
             {
-                if (this.cp != null)
-                { this.cp(ex.Message); }
+                if (this.errorHandler != null)
+                { this.errorHandler(ex.Message); }
             }
 
 
