@@ -362,15 +362,15 @@ namespace welsano
             public readonly string converter;
 
             /// <summary>
-            /// Parameter order differs from field order: the second argument becomes rlength and
-            /// the third becomes start. This is why every caller passes len before point.
+            /// Parameter order differs from field order: rlength comes before start, so every
+            /// caller passes len before point.
             /// </summary>
-            public wedge(string n, int s, int r, string conv)
+            public wedge(string name, int rlength, int start, string converter)
             {
-                this.Name = n;
-                this.rlength = s;
-                this.start = r;
-                this.converter = conv;
+                this.Name = name;
+                this.rlength = rlength;
+                this.start = start;
+                this.converter = converter;
             }
         }
     }
