@@ -8,8 +8,8 @@ namespace welsano
     public class utilLZH
     {
         #region 外部宣言
-        [DllImport("kernel32", EntryPoint = "LoadLibrary", CharSet = CharSet.Ansi, SetLastError = true)]
-        static extern IntPtr LoardLibrary([MarshalAs(UnmanagedType.LPStr)] string
+        [DllImport("kernel32", CharSet = CharSet.Ansi, SetLastError = true)]
+        static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string
             lpFileName);
         [DllImport("kernel32", SetLastError = true, ExactSpelling = true)]
         static extern bool FreeLibrary(IntPtr hModule);
@@ -43,8 +43,7 @@ namespace welsano
                 tgEntryName = "Unlha";
                 executer = null;
             }
-            string returnstr = MeltLZH(tgfname, outdir);
-            return returnstr;
+            return MeltLZH(tgfname, outdir);
         }
 
         /// <summary>
@@ -57,7 +56,7 @@ namespace welsano
             IntPtr dllPtr = IntPtr.Zero;
             try
             {
-                dllPtr = LoardLibrary(tgDllName);
+                dllPtr = LoadLibrary(tgDllName);
                 if (dllPtr == IntPtr.Zero)
                 {
                     return "DLLをロード出来ませんでした。";
