@@ -28,9 +28,7 @@ namespace welsano
                 {
                     // Detach before closing so the event no longer reaches this form.
                     wbc.onGetDowndata -= handlerConnTest;
-                    wbc.onGetDowndata -= handlerConnTest;
                     this.Close();
-                    return;
                 });
 
             btCloseSave.Click += new EventHandler((s, e) =>
@@ -38,9 +36,7 @@ namespace welsano
                 wbc.onGetDowndata -= handlerConnTest;
                 saveSetting();
                
-                wbc.onGetDowndata -= handlerConnTest;
                 this.Close();
-                return;
             });
 
 
@@ -51,7 +47,6 @@ namespace welsano
                     stc.ID = txtbId.Text;
                     stc.Pass = txtbPass.Text;
                     txtbMess.Text =  wbc.connectTest();
-                    return;
                 });
 
             handlerConnTest = (s) =>
@@ -61,9 +56,7 @@ namespace welsano
                 this.Invoke((Action)(() =>
                     {
                         txtbMess.Text = s;
-                        return;
                     }));
-                return;
             };
 
             wbc.onGetDowndata += handlerConnTest;
