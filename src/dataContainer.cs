@@ -107,9 +107,9 @@ namespace welsano
                             {
                                      listCutter.Add(
                                         new wedge(
-                                        el.Descendants("name").First().Value.ToString(),
-                                        int.Parse(el.Descendants("len").First().Value.ToString()),
-                                        int.Parse(el.Descendants("point").First().Value.ToString()),
+                                        el.Descendants("name").First().Value,
+                                        int.Parse(el.Descendants("len").First().Value),
+                                        int.Parse(el.Descendants("point").First().Value),
                                         el.Attribute("converter").Value
                                      ));
                             }
@@ -127,9 +127,9 @@ namespace welsano
                                 {
                                     listCutter.Add(
                                         new wedge(
-                                        el.Descendants("name").First().Value.ToString()+i.ToString(),
+                                        el.Descendants("name").First().Value+i.ToString(),
                                         rem,
-                                        int.Parse(el.Descendants("point").First().Value.ToString()) + (i * rem),
+                                        int.Parse(el.Descendants("point").First().Value) + (i * rem),
                                         "none"
                                      ));
                                     }
@@ -138,15 +138,15 @@ namespace welsano
                             {
                                 listCutter.Add(
                                     new wedge(
-                                        el.Descendants("name").First().Value.ToString(),
-                                        int.Parse(el.Descendants("len").First().Value.ToString()),
-                                        int.Parse(el.Descendants("point").First().Value.ToString()), 
+                                        el.Descendants("name").First().Value,
+                                        int.Parse(el.Descendants("len").First().Value),
+                                        int.Parse(el.Descendants("point").First().Value), 
                                         "none"));
                             }
                             // Only one header is added per item, even when the item expands into
                             // several columns, so ListHeaders can be shorter than the table's
                             // column list.
-                            this.listHeaders.Add(el.Descendants("name").First().Value.ToString());
+                            this.listHeaders.Add(el.Descendants("name").First().Value);
                         };
 
                     itemList.ForEach(createcut);
@@ -219,7 +219,7 @@ namespace welsano
         {
             try
             {
-                string[] lines = File.ReadAllLines(fn, Encoding.GetEncoding(932));
+                string[] lines = File.ReadAllLines(fn, enc);
                 DataRow row;
 
                 // The dt null check never fires after construction, because the constructor and
@@ -274,7 +274,7 @@ namespace welsano
         {
             try
             {
-                string[] lines = File.ReadAllLines(fn, Encoding.GetEncoding(932));
+                string[] lines = File.ReadAllLines(fn, enc);
                 DataRow row;
 
                 if (lines.Length == 0 || dt == null)
