@@ -101,7 +101,7 @@ namespace welsano
                 this.kindname = name.Substring(0, 2).ToUpper();
                 // Only the exact lowercase "y" marks a kind for download; "Y" or "yes" count as
                 // false.
-                this.isDown = isdown=="y" ? true : false;
+                this.isDown = isdown=="y";
             }
         }
 
@@ -396,7 +396,7 @@ namespace welsano
             {
                 // Every non-empty descendant needs kind, description and isdown attributes; a
                 // missing one throws on .Value.
-                listDownFileKind.Add(new fileKind(el.Value.ToString (),
+                listDownFileKind.Add(new fileKind(el.Value,
                     el.Attribute("kind").Value,
                     el.Attribute("description").Value,
                     el.Attribute("isdown").Value));
@@ -435,9 +435,8 @@ namespace welsano
                 List<DataRow> drs2= (codeDt.Select("domain ='" + escapeFilter(domain) + "' and cd = 'none'")).ToList();
                 if (drs2.Count >0)
                 {
-                    // Runs the same query as drs2 again; only the first matching row's cont is
-                    // used.
-                    return (codeDt.Select("domain ='" + escapeFilter(domain) + "' and cd = 'none'")[0]["cont"].ToString());
+                    // Only the first matching row's cont is used.
+                    return drs2[0]["cont"].ToString();
                 }
                 else
                 {
