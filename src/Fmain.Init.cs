@@ -82,9 +82,7 @@ namespace welsano
                 // disabled.
                 if (tlst != null)
                 {
-                    List<string> tlstS = new List<string>();
                     List<string> tlstE = new List<string>();
-                    tlstS.AddRange(tlst);
                     tlstE.AddRange(tlst);
 
                     cmbStart.DataSource = tlst;

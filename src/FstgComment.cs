@@ -182,10 +182,8 @@ namespace welsano
 
             btNGWAdd.Click += (s, e) =>
             {
-                // Together these checks only require non-empty text. Whitespace-only words are
-                // accepted.
-                if(txtbTrashWord.Text != "" && txtbTrashWord.Text != null 
-                    && txtbTrashWord.Text != string.Empty && txtbTrashWord.Text.Length > 0)
+                // Only empty text is refused. Whitespace-only words are accepted.
+                if(!string.IsNullOrEmpty(txtbTrashWord.Text))
                 {
                     stc.ListTrashWords.Add(txtbTrashWord.Text);
                 }

@@ -102,7 +102,7 @@ namespace welsano
 
             // Each container's errors go out through onPublishMessage, and only when the form has
             // subscribed.
-            dicDatacontainer.Values.OfType<dataContainer>().ToList().ForEach((dtc) =>
+            dicDatacontainer.Values.ToList().ForEach((dtc) =>
             {
                 dtc.onError += new Action<string>((string mess) =>
                 {
@@ -130,19 +130,19 @@ namespace welsano
             string mess = "";
             // All missing settings are gathered into one message. When every setting is present,
             // an empty string is still published.
-            if (SettingCont.ID == String.Empty || SettingCont.ID == "")
+            if (SettingCont.ID == "")
             {
                 mess += "IDを設定して下さい。\r\n";
             }
-            if (SettingCont.Pass == String.Empty || SettingCont.Pass == "")
+            if (SettingCont.Pass == "")
             {
                 mess += "会員パスワードを設定して下さい。\r\n";
             }
-            if (SettingCont.TempDir == String.Empty || SettingCont.TempDir == "")
+            if (SettingCont.TempDir == "")
             {
                 mess += "作業用フォルダを設定して下さい。\r\n";
             }
-            if (SettingCont.OutDir == String.Empty || SettingCont.OutDir == "")
+            if (SettingCont.OutDir == "")
             {
                 mess += "ターゲットがインストールされているフォルダを設定して下さい。\r\n";
             }

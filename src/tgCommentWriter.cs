@@ -146,8 +146,7 @@ namespace welsano
         /// <param name="year"></param>
         private void makeOZZCSV(string year)
         {
-            string preFolder = this.checkYearFolder(this.stc.OutDir + this.tgOutDir);
-            string writeFilename = preFolder + this.preFileName + year;
+            this.checkYearFolder(this.stc.OutDir + this.tgOutDir);
             this.currentReadDt = this.uwc.DoRead();
 
             if (this.currentReadDt == null || currentReadDt.Rows.Count < 1)
@@ -333,7 +332,6 @@ namespace welsano
             if (this.currentReadDt == null || currentReadDt.Rows.Count < 1)
             { return; }
 
-            var dataList = this.currentReadDt.Rows.Cast<DataRow>().ToList();
             var sb = new StringBuilder();
 
             //code ヘッダの追加
@@ -462,7 +460,7 @@ namespace welsano
                 var nwdr = newdt.AsEnumerable().First(r => this.idComp.Equals(r, exdr));
                 // The existing text comes first and the new text is appended directly, with no
                 // separator.
-                var val = (exdr.ItemArray[2].ToString() + nwdr.ItemArray[2].ToString());
+                var val = exdr.ItemArray[2].ToString() + nwdr.ItemArray[2].ToString();
                 tempdt.Rows.Add(new object[] { exdr[0], exdr[1], val });
             }
 
